@@ -178,5 +178,59 @@ namespace LicenseProviderLib
         void OnLicenseServerLost();
     }
 
+    /// <summary>
+    /// The provider's interface that the wrapper forwards every member to; integer results are
+    /// flags, 0 for false and nonzero for true. The GUID is this library's own.
+    /// </summary>
+    [ComImport, Guid("72CD1560-0A6C-4041-8341-9A68695F2D11")]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual)]
+    public interface ILicenseProvider2
+    {
+        [DispId(1)]
+        int AttachClient([In] string ClientName, [In] enumDTMType DTMType, [In] string DeviceDescription,
+                         [In] string ProductKey, [In] string ClientVersion, [In] ILicenseProviderCallback Callback);
+
+        /// <summary>
+        /// Same as the overload above with FrameId placed before DeviceDescription.
+        /// </summary>
+        [DispId(2)]
+        int AttachClient([In] string ClientName, [In] enumDTMType DTMType, [In] string FrameId,
+                         [In] string DeviceDescription, [In] string ProductKey, [In] string ClientVersion,
+                         [In] ILicenseProviderCallback Callback);
+
+        [DispId(3)]
+        void DetachClient();
+
+        [DispId(4)]
+        void GetLastError(out enumErrorCode ProviderErrorCode, out enumErrorCode ServerErrorCode);
+
+        [DispId(5)]
+        int GetLicenseEntry([In] string FieldName, out string FieldValue);
+
+        [DispId(6)]
+        int IsModuleLicensed([In] enumModuleOperations Operation, [In] string ProgId, [In] string ModuleVersion);
+
+        [DispId(7)]
+        int IsOperationLicensed([In] enumOperations Operation);
+
+        [DispId(8)]
+        int IsLicensed { get; }
+
+        [DispId(9)]
+        int EvaluationPeriod { get; }
+
+        [DispId(10)]
+        enumLicenseFeatureFlags LicenseFeatures { get; }
+
+        [DispId(11)]
+        string LicenseServerName { get; set; }
+
+        [DispId(12)]
+        string ProviderVersion { get; }
+
+        [DispId(13)]
+        string ServerVersion { get; }
+    }
+
     #endregion
 }
