@@ -11,12 +11,6 @@ namespace LicenseProviderExample
     {
         private static int Main(string[] args)
         {
-            if (args.Length < 1)
-            {
-                Console.Error.WriteLine("usage: LicenseProviderExample PRODUCT_KEY");
-                return 2;
-            }
-
             LicenseProvider provider;
             try
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using LicenseProviderInterop;
 using Xunit;
 
 namespace LicenseProviderInterop.Tests
@@ -31,17 +30,12 @@ namespace LicenseProviderInterop.Tests
 
             foreach (Type wrapperEnum in wrapperEnums)
             {
-                AssertSameMembers(wrapperEnum, comEnums.Single(t => t.Name == wrapperEnum.Name));
+                Assert.Equal(Members(wrapperEnum), Members(comEnums.Single(t => t.Name == wrapperEnum.Name)));
             }
             foreach (Type comEnum in comEnums.Where(t => !t.Name.EndsWith("_Type")))
             {
-                AssertSameMembers(comEnum, comEnums.Single(t => t.Name == comEnum.Name + "_Type"));
+                Assert.Equal(Members(comEnum), Members(comEnums.Single(t => t.Name == comEnum.Name + "_Type")));
             }
-        }
-
-        private static void AssertSameMembers(Type expected, Type actual)
-        {
-            Assert.Equal(Members(expected), Members(actual));
         }
 
         private static string[] Members(Type enumType)
