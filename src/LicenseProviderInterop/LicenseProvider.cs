@@ -62,13 +62,13 @@ namespace LicenseProviderInterop
             
             // Preset to UnknownError so the locals are defined before the out call; the provider's
             // values then overwrite them.
-            LicenseProviderLib.enumErrorCode  ErrorCode1 = LicenseProviderLib.enumErrorCode.enumErrorCode_UnknownError;
-            LicenseProviderLib.enumErrorCode  ErrorCode2 = LicenseProviderLib.enumErrorCode.enumErrorCode_UnknownError;
-            m_LicenseProvider.GetLastError(out ErrorCode1, out ErrorCode2);
+            LicenseProviderLib.enumErrorCode  ComProviderErrorCode = LicenseProviderLib.enumErrorCode.enumErrorCode_UnknownError;
+            LicenseProviderLib.enumErrorCode  ComServerErrorCode = LicenseProviderLib.enumErrorCode.enumErrorCode_UnknownError;
+            m_LicenseProvider.GetLastError(out ComProviderErrorCode, out ComServerErrorCode);
             // Casting between the two enum types relies on both declaring identical numeric
             // values; a value added to only one side casts to an unnamed number.
-            ProviderErrorCode = (enumErrorCode)ErrorCode1;
-            ServerErrorCode = (enumErrorCode)ErrorCode2;
+            ProviderErrorCode = (enumErrorCode)ComProviderErrorCode;
+            ServerErrorCode = (enumErrorCode)ComServerErrorCode;
         }
 
         public bool GetLicenseEntry(string FieldName, out string FieldValue)
